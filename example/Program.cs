@@ -66,6 +66,11 @@ while ((line = Console.ReadLine()) != null)
 	}
 	int colon = line.IndexOf(':');
 	GameObject target = colon < 0 ? null : GameObject.Find(line.Substring(0, colon));
+	if (target == null)
+	{
+		Console.WriteLine("No object for: " + line);
+		continue;
+	}
 	string[] message = line.Substring(colon + 1).Trim().Split(' ', 2);
 	try
 	{
@@ -73,6 +78,6 @@ while ((line = Console.ReadLine()) != null)
 	}
 	catch (Exception e)
 	{
-		Console.WriteLine(target == null ? "No object for: " + line : e.GetType().Name + ": " + e.Message);
+		Console.WriteLine(e.GetType().Name + ": " + e.Message);
 	}
 }
