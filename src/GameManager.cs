@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class GameManager : MonoBehaviour {
@@ -102,7 +103,7 @@ public class GameManager : MonoBehaviour {
 		string[] touch = xy.Split(new[] {','});
 		// The host sends y from the top edge, while Unity screen space starts at the bottom, hence
 		// the flip. Values must parse as floats.
-		touchPos = new Vector2(float.Parse(touch[0]), Screen.height - float.Parse(touch[1]));
+		touchPos = new Vector2(float.Parse(touch[0], CultureInfo.InvariantCulture), Screen.height - float.Parse(touch[1], CultureInfo.InvariantCulture));
 		touchState = TouchState.DOWN;
 	}
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -56,7 +57,7 @@ public class ScriptsTests
 		Assert.InRange(cube.distance, 4, 5);
 	}
 
-	// A camera at the origin looks along z; "240,123", y from the top, meets the cubes at height 2.
+	// A camera at the origin looks along z; "240.0,123.0", y from the top, meets the cubes at height 2.
 	static GameManager Touch()
 	{
 		new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
@@ -64,7 +65,8 @@ public class ScriptsTests
 		manager.centerObjectSpeed = 1;
 		manager.radiusToNeighborhoods = 2;
 		manager.neighborhoodsSpeed = 0.1f;
-		manager.gameObject.SendMessage("SendTouchXY", "240,123");
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		manager.gameObject.SendMessage("SendTouchXY", "240.0,123.0");
 		return manager;
 	}
 
