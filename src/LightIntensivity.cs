@@ -16,7 +16,7 @@ public class LightIntensivity : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float noise = Mathf.PerlinNoise(random, Time.time * 1.0f);
+		float noise = Mathf.PerlinNoise(random, Time.time);
 		// Perlin noise lies roughly in 0..1, which keeps the intensity between minIntensity and
 		// maxIntensity.
 		light.intensity = Mathf.Lerp(minIntensity, maxIntensity, noise);
