@@ -19,9 +19,9 @@ public class CameraByScreenOrientation : MonoBehaviour
 	/// Any value other than "Portrait" selects the landscape position, including an empty or
 	/// unknown string.
 	/// </summary>
-	public void SendRotationChanged(string or)
+	public void SendRotationChanged(string orientation)
 	{
-		if (or == "Portrait")
+		if (orientation == "Portrait")
 		{
 			transform.position = portraitPosition;
 		}
