@@ -7,7 +7,7 @@ public class Rotate : MonoBehaviour
 
 	void Update()
 	{
-		if (isEnabled == true) {
+		if (isEnabled) {
 			// Vector3.down turns the object clockwise about the up axis, looking down, at speed
 			// degrees per second.
 			transform.Rotate (Vector3.down * Time.deltaTime * speed);
