@@ -15,15 +15,7 @@ public class LightListener : MonoBehaviour {
 
 	public void SendAnimateLight(string flag)
 	{
-		bool v;
 		// Only "yes" resumes motion; any other string pauses this cube's CubeMove.
-		if(flag == "yes")
-		{
-			v = true;
-		}else
-		{
-			v = false;
-		}
-		GetComponent<CubeMove>().setUpdate(v);
+		GetComponent<CubeMove>().setUpdate(flag == "yes");
 	}
 }
