@@ -62,7 +62,7 @@ public class CubeMove : MonoBehaviour {
 		{
 			return;
 		}
-		double position;
+		float position;
 		switch (moveDir) 
 		{
 			case MoveDir.X : 
